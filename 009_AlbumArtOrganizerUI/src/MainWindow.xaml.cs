@@ -609,7 +609,7 @@ namespace AlbumArtOrganizer.UI
         
         private void ImageCoverClick(object sender, ExecutedRoutedEventArgs e)
         {
-            Image image = sender as Image;
+            System.Windows.Controls.Image image = sender as System.Windows.Controls.Image;
 
             if (image == null)
             {
@@ -636,7 +636,7 @@ namespace AlbumArtOrganizer.UI
         /// </summary>
         private void ImageCoverCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            Image image = sender as Image;
+            System.Windows.Controls.Image image = sender as System.Windows.Controls.Image;
 
             if (image != null)
             {

@@ -92,7 +92,7 @@ namespace AlbumArtOrganizer.Plugins.Google.ImageFinder
             // or height throws here and aborts the whole search, not just this one image.
             foreach (dynamic searchResult in searchResults.responseData.results)
             {
-                images.Add(new Model.Image()
+                images.Add(new Image()
                 {
                      ThumbnailLocation = new Uri(searchResult.tbUrl),
                      FullSizeLocation = new Uri(searchResult.unescapedUrl),

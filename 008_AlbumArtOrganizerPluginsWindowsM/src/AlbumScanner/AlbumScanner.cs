@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AlbumArtOrganizer.AlbumScanner;
-using AlbumArtOrganizer.Model;
+using IAlbum = AlbumArtOrganizer.Model.IAlbum;
 using AlbumArtOrganizer.Plugins.WindowsMediaPlayer.Model;
 using System.ComponentModel.Composition;
 using WMPLib;
