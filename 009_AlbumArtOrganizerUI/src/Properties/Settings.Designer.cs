@@ -15,6 +15,7 @@ namespace AlbumArtOrganizer.UI.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<WindowPlacement><showCmd>1</showCmd><normalPosition><Left>100</Left><Top>100</Top><Right>1000</Right><Bottom>700</Bottom></normalPosition></WindowPlacement>")]
         public global::AlbumArtOrganizer.Model.WindowPlacement WindowPlacement {
             get {
                 return ((global::AlbumArtOrganizer.Model.WindowPlacement)(this["WindowPlacement"]));
