@@ -25,12 +25,20 @@ namespace AlbumArtOrganizer.Model
             get { return _coverImage; }
             set
             {
+                if (_coverImage != null)
+                    _coverImage.PropertyChanged -= CoverImagePropertyChanged;
                 _coverImage = value;
                 // A cover change is reported as a change of CoverImage on the album, so views
-                // bound to the album refresh. Setting null throws here, and the handler on a
-                // replaced cover is never removed.
-                _coverImage.PropertyChanged += (sender, e) => OnPropertyChanged("CoverImage");
+                // bound to the album refresh. The handler moves from a replaced cover to the new
+                // one, and a null cover gets none.
+                if (_coverImage != null)
+                    _coverImage.PropertyChanged += CoverImagePropertyChanged;
             }
+        }
+
+        private void CoverImagePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OnPropertyChanged("CoverImage");
         }
 
         private bool _isExpanded;

@@ -186,11 +186,12 @@ namespace AlbumArtOrganizer.UI
             HideProgressBars();
 
             // Result is set only when the search succeeded. After an exception or missing input
-            // the status line keeps its last text.
+            // the status line says that the search failed.
             Tuple<IImageFinder, IAlbum> data = e.Result as Tuple<IImageFinder, IAlbum>;
 
             if (data == null)
             {
+                textblockAlbumScannerStatus.Text = "Image search failed.";
                 return;
             }
 
@@ -284,6 +285,7 @@ namespace AlbumArtOrganizer.UI
             IAlbumScannerFactory albumScannerFactory = comboboxAlbumScanner.SelectedItem as IAlbumScannerFactory;
 
             _albums.Clear();
+            _albumsWithoutCoverArt.Clear();
             textblockAlbumScannerStatus.Text = "Initiating album scanner...";
             ShowProgressBars();
 
@@ -299,7 +301,14 @@ namespace AlbumArtOrganizer.UI
 
         private void BackgroundWorkerAlbumScannerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            textblockAlbumScannerStatus.Text = String.Format("Album scan complete. Found {0} albums.", _albums.Count);
+            if (e.Error != null)
+            {
+                textblockAlbumScannerStatus.Text = string.Format("An error occurred while scanning albums: '{0}'", e.Error.Message);
+            }
+            else
+            {
+                textblockAlbumScannerStatus.Text = String.Format("Album scan complete. Found {0} albums.", _albums.Count);
+            }
             HideProgressBars();
         }
         

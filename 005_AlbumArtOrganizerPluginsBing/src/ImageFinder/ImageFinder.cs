@@ -148,11 +148,16 @@ namespace AlbumArtOrganizer.Plugins.Bing.ImageFinder
             }
             else
             {
-                searchCache[searchString] = bingResults;
+                searchCache[searchString] = new ImageFinderResults()
+                {
+                    TotalResultsCount = bingResults.TotalResultsCount,
+                    Offset = bingResults.Offset,
+                    Images = bingResults.Images
+                };
             }
 
-            // The first page returned here is the same object stored in the cache, so the next
-            // page's concatenation also changes it.
+            // The cache holds its own copy of the first page, so the next page's concatenation
+            // leaves the page returned here unchanged.
             return bingResults;
         }
 
@@ -178,7 +183,7 @@ namespace AlbumArtOrganizer.Plugins.Bing.ImageFinder
                string.Format("http://api.search.live.net/xml.aspx?AppId={0}&Sources=Image&Version=2.0&Market=en-us", AppId));
             // Only characters that would break the query string are escaped; other characters are
             // left to UriBuilder.
-            uriBuilder.Query = uriBuilder.Query.Substring(1) + "&Query=" + searchString.Replace("&", "%26").Replace("?", "%3F").Replace("=", "%3D");
+            uriBuilder.Query = uriBuilder.Query.Substring(1) + "&Query=" + searchString.Replace("%", "%25").Replace("+", "%2B").Replace("&", "%26").Replace("?", "%3F").Replace("=", "%3D");
             // Each reassignment strips the leading "?" that the Query getter adds, otherwise it
             // would double up.
             uriBuilder.Query = uriBuilder.Query.Substring(1) + safeSearchParam;
@@ -196,13 +201,14 @@ namespace AlbumArtOrganizer.Plugins.Bing.ImageFinder
         {
             // The reader both supplies the document and shares its name table with the namespace
             // manager.
-            XmlReader xmlReader = GetXmlReader(requestURI);
+            using (XmlReader xmlReader = GetXmlReader(requestURI))
+            {
+                XDocument xDoc = GetXDocument(xmlReader);
+                // The manager is built after loading so it uses the name table the reader filled.
+                XmlNamespaceManager nsmgr = GetNamespaceManager(xmlReader);
 
-            XDocument xDoc = GetXDocument(xmlReader);
-            // The manager is built after loading so it uses the name table the reader filled.
-            XmlNamespaceManager nsmgr = GetNamespaceManager(xmlReader);
-
-            return Tuple.Create(xDoc, nsmgr);
+                return Tuple.Create(xDoc, nsmgr);
+            }
         }
 
         private XmlReader GetXmlReader(string requestURI)

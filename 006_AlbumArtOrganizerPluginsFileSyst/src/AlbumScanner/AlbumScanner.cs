@@ -21,6 +21,7 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.AlbumScanner
 
         public override IEnumerable<IAlbum> GetAlbums()
         {
+            _foundAlbums = new List<IAlbum>();
             OptionRootDirectory directoryOption = Options.FirstOrDefault(option => option is OptionRootDirectory) as OptionRootDirectory;
             DirectoryInfo defaultScanDirectory = null;
             if (directoryOption != null)
@@ -117,8 +118,7 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.AlbumScanner
                                     };
                     artist.Albums.Add(album);
 
-                    // Found albums accumulate on the instance, so calling GetAlbums twice reports
-                    // earlier results again and counts from the previous total.
+                    // Found albums start afresh on each call, so a rescan counts from zero.
                     _foundAlbums.Add(album);
 
                     var eventArgs = new AlbumScannerReportProgressEventArgs
@@ -146,8 +146,10 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.AlbumScanner
             if (album is Model.Album)
             {
                 var stoof = album.CoverImage as Model.CoverImage;
-                WebClient client = new WebClient();
-                client.DownloadFile(image.FullSizeLocation, stoof.Path);
+                using (WebClient client = new WebClient())
+                {
+                    client.DownloadFile(image.FullSizeLocation, stoof.Path);
+                }
                 stoof.PublishPathChangedNotfication();
             }
             else

@@ -35,7 +35,7 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.Model
                 bmp.CacheOption = BitmapCacheOption.OnLoad;
                 // OnLoad reads the whole file and releases it, so the file can be overwritten
                 // while the image is shown.
-                bmp.CreateOptions = BitmapCreateOptions.PreservePixelFormat | BitmapCreateOptions.DelayCreation;
+                bmp.CreateOptions = BitmapCreateOptions.PreservePixelFormat | BitmapCreateOptions.DelayCreation | BitmapCreateOptions.IgnoreImageCache;
                 bmp.UriSource = new Uri(Path, UriKind.RelativeOrAbsolute);
                 bmp.EndInit();
                 return bmp;
@@ -93,11 +93,16 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.Model
         private void PopulateImageDimensions()
         {
             Tuple<int, int> dimensions = GetImageDimensions();
-            // With no file, older dimensions are kept rather than cleared.
+            // With no file, older dimensions are cleared, so width and height read -1.
             if (dimensions != null)
             {
                 _pixelWidth = dimensions.Item1;
                 _pixelHeight = dimensions.Item2;
+            }
+            else
+            {
+                _pixelWidth = null;
+                _pixelHeight = null;
             }
         }
 
@@ -133,7 +138,7 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.Model
                 BitmapImage bmp = new BitmapImage();
                 bmp.BeginInit();
                 bmp.CacheOption = BitmapCacheOption.OnLoad;
-                bmp.CreateOptions = BitmapCreateOptions.DelayCreation;
+                bmp.CreateOptions = BitmapCreateOptions.DelayCreation | BitmapCreateOptions.IgnoreImageCache;
                 // Decoding at width 100 keeps the aspect ratio and saves memory; freezing lets the
                 // bitmap be used across threads.
                 bmp.DecodePixelWidth = 100;

@@ -133,9 +133,11 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.AlbumScanner
                 CoverImage albumArt = (album.CoverImage as CoverImage);
 
                 // Download the file directly into place over the existing file.
-                WebClient webClient = new WebClient();
-                // Blocks until the download finishes and overwrites the cached file in place.
-                webClient.DownloadFile(image.FullSizeLocation, albumArt.Path);
+                using (WebClient webClient = new WebClient())
+                {
+                    // Blocks until the download finishes and overwrites the cached file in place.
+                    webClient.DownloadFile(image.FullSizeLocation, albumArt.Path);
+                }
 
                 // Notify the rest of the UI of the change.
                 albumArt.PublishPathChangedNotfication();

@@ -56,7 +56,7 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.Model
                 // OnLoad reads the whole file at load time, which lets ReplaceCoverImage overwrite
                 // it later.
                 image.CacheOption = BitmapCacheOption.OnLoad; // so iss not locked on disk
-                image.CreateOptions = BitmapCreateOptions.PreservePixelFormat | BitmapCreateOptions.DelayCreation; 
+                image.CreateOptions = BitmapCreateOptions.PreservePixelFormat | BitmapCreateOptions.DelayCreation | BitmapCreateOptions.IgnoreImageCache; 
                 image.UriSource = new Uri(Path, UriKind.RelativeOrAbsolute);
                 image.EndInit();
 
@@ -118,7 +118,7 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.Model
                 BitmapImage image = new BitmapImage();
                 image.BeginInit();
                 image.CacheOption = BitmapCacheOption.OnLoad; // so iss not locked on disk
-                image.CreateOptions = BitmapCreateOptions.DelayCreation; 
+                image.CreateOptions = BitmapCreateOptions.DelayCreation | BitmapCreateOptions.IgnoreImageCache; 
                 // Decoding only to width 100 keeps thumbnails cheap; height follows the aspect
                 // ratio.
                 image.DecodePixelWidth = 100;
@@ -140,7 +140,7 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.Model
         {
             // Clearing the cache first makes the following dimension read check the disk again.
             _exists = null;
-            // If the new file is missing, the old width and height stay cached.
+            // If the new file is missing, the old width and height are cleared.
             PopulateImageDimensions();
             OnPropertyChanged("Exists");
             OnPropertyChanged("Path");
@@ -181,6 +181,11 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.Model
             {
                 _pixelWidth = result.Item1;
                 _pixelHeight = result.Item2;
+            }
+            else
+            {
+                _pixelWidth = null;
+                _pixelHeight = null;
             }
         }
     }
