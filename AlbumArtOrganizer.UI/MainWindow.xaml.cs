@@ -334,7 +334,7 @@ namespace AlbumArtOrganizer.UI
                                                {
                                                    Action<AlbumScannerReportProgressEventArgs> action = progress =>
                                                                                                   {
-                                                                                                      string test = string.Empty;
+                                                                                                      string percentageCompleteText = string.Empty;
                                                                                                       string message;
                                                                                                       IAlbum album;
 
@@ -343,7 +343,7 @@ namespace AlbumArtOrganizer.UI
                                                                                                       // " 12.35% complete".
                                                                                                       if (reportProgressE.PercentageComplete != null)
                                                                                                       {
-                                                                                                          test =
+                                                                                                          percentageCompleteText =
                                                                                                               string.Format(" {0}% complete",
                                                                                                                             Math.Round(
                                                                                                                                 reportProgressE.
@@ -361,7 +361,7 @@ namespace AlbumArtOrganizer.UI
                                                                                                                   Artist.
                                                                                                                   Name,
                                                                                                               album.Title,
-                                                                                                              test);
+                                                                                                              percentageCompleteText);
                                                                                                           _albums.Add(
                                                                                                               album);
 
@@ -374,7 +374,7 @@ namespace AlbumArtOrganizer.UI
                                                                                                       }
                                                                                                       else
                                                                                                       {
-                                                                                                          message = string.Format("Scanning Windows Media Player library...{0}", test);
+                                                                                                          message = string.Format("Scanning Windows Media Player library...{0}", percentageCompleteText);
                                                                                                       }
 
                                                                                                       textblockAlbumScannerStatus.Text = message;

@@ -99,13 +99,13 @@ namespace AlbumArtOrganizer.Plugins.Bing.ImageFinder
             int offset = 0;
 
             // if we have some previous results, calculate the offset
-            ImageFinderResults array;
+            ImageFinderResults cachedResults;
             if (searchCache.ContainsKey(searchString))
             {
-                array = searchCache[searchString];
+                cachedResults = searchCache[searchString];
                 // The next page starts after the images already cached, e.g. 25 cached images give
                 // offset 25.
-                offset = array.Images.Count();
+                offset = cachedResults.Images.Count();
             }
 
             // build request
@@ -140,11 +140,11 @@ namespace AlbumArtOrganizer.Plugins.Bing.ImageFinder
 
             if (searchCache.ContainsKey(searchString))
             {
-                array = searchCache[searchString];
-                array.TotalResultsCount = bingResults.TotalResultsCount;
-                array.Offset = bingResults.Offset;
+                cachedResults = searchCache[searchString];
+                cachedResults.TotalResultsCount = bingResults.TotalResultsCount;
+                cachedResults.Offset = bingResults.Offset;
                 // The cached entry grows page by page, while the caller gets only this page.
-                array.Images = array.Images.Concat(bingResults.Images);
+                cachedResults.Images = cachedResults.Images.Concat(bingResults.Images);
             }
             else
             {

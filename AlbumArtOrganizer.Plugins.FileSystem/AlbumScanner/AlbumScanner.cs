@@ -145,12 +145,12 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.AlbumScanner
             // Only albums created by this plugin carry a CoverImage with a file path to write to.
             if (album is Model.Album)
             {
-                var stoof = album.CoverImage as Model.CoverImage;
+                var coverImage = album.CoverImage as Model.CoverImage;
                 using (WebClient client = new WebClient())
                 {
-                    client.DownloadFile(image.FullSizeLocation, stoof.Path);
+                    client.DownloadFile(image.FullSizeLocation, coverImage.Path);
                 }
-                stoof.PublishPathChangedNotfication();
+                coverImage.PublishPathChangedNotification();
             }
             else
             {

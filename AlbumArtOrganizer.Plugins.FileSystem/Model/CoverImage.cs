@@ -19,7 +19,7 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.Model
             get
             {
                 // The existence check runs once per path and is reset only by
-                // PublishPathChangedNotfication, so a file created by other means stays unseen.
+                // PublishPathChangedNotification, so a file created by other means stays unseen.
                 if (!_exists.HasValue)
                     _exists = File.Exists(Path);
                 return _exists.Value;
@@ -51,12 +51,12 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.Model
             set
             {
                 _path = value;
-                PublishPathChangedNotfication();
+                PublishPathChangedNotification();
             }
         }
         private string _path;
 
-        internal void PublishPathChangedNotfication()
+        internal void PublishPathChangedNotification()
         {
             // Clearing the cache first makes PopulateImageDimensions re-check the file, so
             // dimensions reflect a newly downloaded cover.

@@ -140,7 +140,7 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.AlbumScanner
                 }
 
                 // Notify the rest of the UI of the change.
-                albumArt.PublishPathChangedNotfication();
+                albumArt.PublishPathChangedNotification();
             }
             else
             {

@@ -15,7 +15,7 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.Model
             set 
             { 
                 _path = value; 
-                PublishPathChangedNotfication(); 
+                PublishPathChangedNotification(); 
             } 
         }
 
@@ -136,7 +136,7 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.Model
         /// Must run after any change to the file on disk so cached existence and size are refreshed
         /// before listeners re-read them.
         /// </summary>
-        internal void PublishPathChangedNotfication()
+        internal void PublishPathChangedNotification()
         {
             // Clearing the cache first makes the following dimension read check the disk again.
             _exists = null;
