@@ -677,8 +677,7 @@ namespace AlbumArtOrganizer.UI
             // behind it.
             imageOverlay.MaxWidth = 800;
             imageOverlay.MaxHeight = 800;
-            BlurEffect blurEffect = new BlurEffect { Radius = 10 };
-            dockpanelMain.Effect = blurEffect;
+            dockpanelMain.Effect = new BlurEffect { Radius = 10 };
         }
 
         private void ShowProgressBars()

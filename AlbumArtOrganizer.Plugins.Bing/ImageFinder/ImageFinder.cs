@@ -167,16 +167,14 @@ namespace AlbumArtOrganizer.Plugins.Bing.ImageFinder
             var imageSizeOption = Options.FirstOrDefault(option => option is OptionImageSize) as OptionImageSize;
             if (imageSizeOption != null)
             {
-                var imageSizeSearchValue = imageSizeOption.GetSearchValue();
-                imageFiltersParam = "&Image.Filters=Size:" + imageSizeSearchValue;
+                imageFiltersParam = "&Image.Filters=Size:" + imageSizeOption.GetSearchValue();
             }
 
             string safeSearchParam = string.Empty;
             var safeSearchOption = Options.FirstOrDefault(option => option is OptionSafeSearch) as OptionSafeSearch;
             if (safeSearchOption != null)
             {
-                var safeSearchValue = safeSearchOption.GetSearchString();
-                safeSearchParam = "&Adult=" + safeSearchValue;
+                safeSearchParam = "&Adult=" + safeSearchOption.GetSearchString();
             }
 
             var uriBuilder = new UriBuilder(
@@ -191,9 +189,7 @@ namespace AlbumArtOrganizer.Plugins.Bing.ImageFinder
             uriBuilder.Query = uriBuilder.Query.Substring(1) + "&Image.Offset=" + offset;
             uriBuilder.Query = uriBuilder.Query.Substring(1) + imageFiltersParam;
 
-            string requestURI = uriBuilder.Uri.AbsoluteUri;
-
-            return requestURI;
+            return uriBuilder.Uri.AbsoluteUri;
         }
 
         /// <returns>Item1: xDocument, Item2: nsmgr</returns>
@@ -213,23 +209,17 @@ namespace AlbumArtOrganizer.Plugins.Bing.ImageFinder
 
         private XmlReader GetXmlReader(string requestURI)
         {
-            var xmlReader = XmlReader.Create(requestURI);
-
-            return xmlReader;
+            return XmlReader.Create(requestURI);
         }
 
         private XmlNamespaceManager GetNamespaceManager(XmlReader xmlReader)
         {
-            var mgr = new XmlNamespaceManager(xmlReader.NameTable);
-
-            return mgr;
+            return new XmlNamespaceManager(xmlReader.NameTable);
         }
 
         private XDocument GetXDocument(XmlReader xmlReader)
         {
-            var xDoc = XDocument.Load(xmlReader);
-
-            return xDoc;
+            return XDocument.Load(xmlReader);
         }
     }
 }

@@ -25,8 +25,7 @@ namespace AlbumArtOrganizer.Plugins.FileSystem.AlbumScanner
         {
             // Options are copied into a list, so options imported later do not reach an existing
             // scanner.
-            var scanner = new AlbumScanner {Options = options.ToList()};
-            return scanner;
+            return new AlbumScanner {Options = options.ToList()};
         }
 
         /// <summary>

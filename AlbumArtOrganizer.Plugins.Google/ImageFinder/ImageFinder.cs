@@ -101,22 +101,19 @@ namespace AlbumArtOrganizer.Plugins.Google.ImageFinder
                 });
             }
 
-            var findImagesResult = new ImageFinderResults()
+            return new ImageFinderResults()
                 {
                      Images = images,
                      TotalResultsCount = images.Count,
                      Offset = initialStart,
                 };
-
-            return findImagesResult;
         }
 
         private dynamic GetRestClient()
         {
             // {operation} is filled from the dynamic member name called on the client, so
             // restClient.search in GetSearchResults requests the search images endpoint.
-            dynamic restClient = new RestClient("http://ajax.googleapis.com/ajax/services/{operation}/images?v=1.0", RestClientMode.Json);
-            return restClient;
+            return new RestClient("http://ajax.googleapis.com/ajax/services/{operation}/images?v=1.0", RestClientMode.Json);
         }
 
         private dynamic GetSearchOptions(string searchString, int resultCount, int offset, IEnumerable<IOption> options)
@@ -127,8 +124,7 @@ namespace AlbumArtOrganizer.Plugins.Google.ImageFinder
             var optionImageSize = options.FirstOrDefault(option => option is OptionImageSize) as OptionImageSize;
             if (optionImageSize != null)
             {
-                var imageSizeSearchName = optionImageSize.GetSearchValue();
-                searchOptions.imgsz = imageSizeSearchName;
+                searchOptions.imgsz = optionImageSize.GetSearchValue();
             }
 
             // rsz and start are fixed here, so the resultCount and offset parameters do not reach
@@ -139,8 +135,7 @@ namespace AlbumArtOrganizer.Plugins.Google.ImageFinder
             var optionSafeSearch = options.FirstOrDefault(option => option is OptionSafeSearch) as OptionSafeSearch;
             if (optionSafeSearch != null)
             {
-                var safeSearch = optionSafeSearch.GetSearchString();
-                searchOptions.safe = safeSearch;
+                searchOptions.safe = optionSafeSearch.GetSearchString();
             }
 
             return searchOptions;
@@ -148,8 +143,7 @@ namespace AlbumArtOrganizer.Plugins.Google.ImageFinder
 
         private dynamic GetSearchResults(dynamic restClient, dynamic searchOptions)
         {
-            dynamic searchResult = restClient.search(searchOptions);
-            return searchResult;
+            return restClient.search(searchOptions);
         }
 
         #endregion

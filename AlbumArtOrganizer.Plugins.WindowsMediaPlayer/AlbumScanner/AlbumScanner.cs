@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using AlbumArtOrganizer.AlbumScanner;
-using IAlbum = AlbumArtOrganizer.Model.IAlbum;
 using AlbumArtOrganizer.Plugins.WindowsMediaPlayer.Model;
 using System.ComponentModel.Composition;
 using WMPLib;
@@ -30,7 +28,7 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.AlbumScanner
             {
                 AlbumScannerReportProgressEventArgs progress = new AlbumScannerReportProgressEventArgs()
                 {
-                    PercentageComplete = (double)i / (double)mediaCollectionSearch.count,
+                    PercentageComplete = (double)i / mediaCollectionSearch.count,
                 };
 
                 IWMPMedia mediaInCollection = mediaCollectionSearch[i];
@@ -111,17 +109,17 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.AlbumScanner
                 // Only reports for newly created albums carry Album and an updated FoundCount.
                 progress.Album = album;
                 progress.FoundCount = albums.Count;
-                OnReportProgress(progress); ;
+                OnReportProgress(progress);
             }
 
             AlbumScannerCompletedEventArgs completed = new AlbumScannerCompletedEventArgs()
             {
-                Albums = albums.Values.Cast<IAlbum>()
+                Albums = albums.Values
             };
             OnCompleted(completed);
 
             // Returns the same albums passed to the completed event.
-            return albums.Values.Cast<Album>();
+            return albums.Values;
         }
 
         public override void ReplaceCoverImage(AlbumArtOrganizer.Model.IAlbum album, AlbumArtOrganizer.Model.IImage image) 
@@ -130,7 +128,7 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.AlbumScanner
             if (album is Album)
             {
                 // Cast to our CoverImage implementation, as we need to gain access to the underlying path.
-                CoverImage albumArt = (album.CoverImage as CoverImage);
+                CoverImage albumArt = album.CoverImage as CoverImage;
 
                 // Download the file directly into place over the existing file.
                 using (WebClient webClient = new WebClient())

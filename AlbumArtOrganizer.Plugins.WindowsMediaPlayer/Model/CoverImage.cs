@@ -168,7 +168,7 @@ namespace AlbumArtOrganizer.Plugins.WindowsMediaPlayer.Model
                 image.CreateOptions = BitmapCreateOptions.DelayCreation | BitmapCreateOptions.IgnoreImageCache; 
                 image.UriSource = new Uri(Path, UriKind.RelativeOrAbsolute);
                 image.EndInit();
-                toReturn = Tuple.Create<int, int>(image.PixelWidth, image.PixelHeight);
+                toReturn = Tuple.Create(image.PixelWidth, image.PixelHeight);
             }
 
             return toReturn;
